@@ -13,7 +13,7 @@ namespace Installer
             TTransport transport = null;
             try
             {
-                transport = new TSocket("203.0.113.10", 8899, 3000); //打开，并指定超时3秒
+                transport = new TSocket(Properties.Settings.Default.LogServerHost, Properties.Settings.Default.LogServerPort, 3000); //打开，并指定超时3秒
                 WriteLogService.Client client = new WriteLogService.Client(new TCompactProtocol(transport));//压缩形式的协议打包数据
                 transport.Open(); //开启TCP协议
                 Dictionary<string, string> sendObj = new Dictionary<string, string>();

@@ -29,7 +29,7 @@ namespace Installer
         /// <param name="interfaceCallBack">回调函数</param>
         public void GetDownloadDetail(InterfaceCallBackHandler interfaceCallBack)
         {
-            string url = "http://203.0.113.11/api/soho/";
+            string url = Properties.Settings.Default.ApiUrl;
             Dictionary<string, string> headers = new Dictionary<string, string>();
             headers.Add("app_id", "YOUR_APP_ID");
             headers.Add("app_security", "YOUR_APP_SECURITY");

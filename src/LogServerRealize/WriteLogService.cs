@@ -14,6 +14,9 @@ namespace LogServerRealize
       void WriteLog(string json);
     }
 
+    public interface Iface : ISync {
+    }
+
     public class Client : IDisposable, WriteLogService.Iface, WriteLogService.ISync {
       public Client(TProtocol prot) : this(prot, prot)
       {

@@ -1,0 +1,234 @@
+// Stands in for the Apache Thrift C# library: the protocol types that WriteLogService.cs calls,
+// and TProtocolUtil.Skip over every type.
+using System;
+using System.IO;
+using Thrift.Transport;
+
+namespace Thrift.Protocol
+{
+    public enum TType : byte
+    {
+        Stop = 0,
+        Void = 1,
+        Bool = 2,
+        Byte = 3,
+        Double = 4,
+        I16 = 6,
+        I32 = 8,
+        I64 = 10,
+        String = 11,
+        Struct = 12,
+        Map = 13,
+        Set = 14,
+        List = 15
+    }
+
+    public enum TMessageType
+    {
+        Call = 1,
+        Reply = 2,
+        Exception = 3,
+        Oneway = 4
+    }
+
+    public struct TMessage
+    {
+        public TMessage(string name, TMessageType type, int seqid) : this()
+        {
+            Name = name;
+            Type = type;
+            SeqID = seqid;
+        }
+
+        public string Name { get; set; }
+        public TMessageType Type { get; set; }
+        public int SeqID { get; set; }
+    }
+
+    public struct TStruct
+    {
+        public TStruct(string name) : this()
+        {
+            Name = name;
+        }
+
+        public string Name { get; set; }
+    }
+
+    public struct TField
+    {
+        public TField(string name, TType type, short id) : this()
+        {
+            Name = name;
+            Type = type;
+            ID = id;
+        }
+
+        public string Name { get; set; }
+        public TType Type { get; set; }
+        public short ID { get; set; }
+    }
+
+    public struct TList
+    {
+        public TList(TType elementType, int count) : this()
+        {
+            ElementType = elementType;
+            Count = count;
+        }
+
+        public TType ElementType { get; set; }
+        public int Count { get; set; }
+    }
+
+    public struct TMap
+    {
+        public TMap(TType keyType, TType valueType, int count) : this()
+        {
+            KeyType = keyType;
+            ValueType = valueType;
+            Count = count;
+        }
+
+        public TType KeyType { get; set; }
+        public TType ValueType { get; set; }
+        public int Count { get; set; }
+    }
+
+    public interface TBase
+    {
+        void Read(TProtocol iprot);
+        void Write(TProtocol oprot);
+    }
+
+    public abstract class TProtocol : IDisposable
+    {
+        private const int RecursionLimit = 64;
+        private int recursionDepth;
+
+        protected TProtocol(TTransport transport)
+        {
+            Transport = transport;
+        }
+
+        public TTransport Transport { get; private set; }
+
+        public void IncrementRecursionDepth()
+        {
+            if (++recursionDepth > RecursionLimit)
+            {
+                throw new IOException("Depth limit exceeded");
+            }
+        }
+
+        public void DecrementRecursionDepth()
+        {
+            --recursionDepth;
+        }
+
+        public void Dispose()
+        {
+            Transport.Dispose();
+        }
+
+        public abstract void WriteMessageBegin(TMessage message);
+        public abstract void WriteMessageEnd();
+        public abstract void WriteStructBegin(TStruct struc);
+        public abstract void WriteStructEnd();
+        public abstract void WriteFieldBegin(TField field);
+        public abstract void WriteFieldEnd();
+        public abstract void WriteFieldStop();
+        public abstract void WriteI32(int i32);
+        public abstract void WriteString(string s);
+
+        public abstract TMessage ReadMessageBegin();
+        public abstract void ReadMessageEnd();
+        public abstract TStruct ReadStructBegin();
+        public abstract void ReadStructEnd();
+        public abstract TField ReadFieldBegin();
+        public abstract void ReadFieldEnd();
+        public abstract TMap ReadMapBegin();
+        public abstract void ReadMapEnd();
+        public abstract TList ReadListBegin();
+        public abstract void ReadListEnd();
+        public abstract TList ReadSetBegin();
+        public abstract void ReadSetEnd();
+        public abstract bool ReadBool();
+        public abstract sbyte ReadByte();
+        public abstract short ReadI16();
+        public abstract int ReadI32();
+        public abstract long ReadI64();
+        public abstract double ReadDouble();
+        public abstract byte[] ReadBinary();
+        public abstract string ReadString();
+    }
+
+    public static class TProtocolUtil
+    {
+        /// <summary>
+        /// Reads past one value of the given type, nested containers and structs included.
+        /// </summary>
+        public static void Skip(TProtocol prot, TType type)
+        {
+            prot.IncrementRecursionDepth();
+            try
+            {
+                switch (type)
+                {
+                    case TType.Bool: prot.ReadBool(); break;
+                    case TType.Byte: prot.ReadByte(); break;
+                    case TType.I16: prot.ReadI16(); break;
+                    case TType.I32: prot.ReadI32(); break;
+                    case TType.I64: prot.ReadI64(); break;
+                    case TType.Double: prot.ReadDouble(); break;
+                    case TType.String: prot.ReadBinary(); break;
+                    case TType.Struct:
+                        prot.ReadStructBegin();
+                        while (true)
+                        {
+                            TField field = prot.ReadFieldBegin();
+                            if (field.Type == TType.Stop)
+                            {
+                                break;
+                            }
+                            Skip(prot, field.Type);
+                            prot.ReadFieldEnd();
+                        }
+                        prot.ReadStructEnd();
+                        break;
+                    case TType.Map:
+                        TMap map = prot.ReadMapBegin();
+                        for (int i = 0; i < map.Count; i++)
+                        {
+                            Skip(prot, map.KeyType);
+                            Skip(prot, map.ValueType);
+                        }
+                        prot.ReadMapEnd();
+                        break;
+                    case TType.Set:
+                        TList set = prot.ReadSetBegin();
+                        for (int i = 0; i < set.Count; i++)
+                        {
+                            Skip(prot, set.ElementType);
+                        }
+                        prot.ReadSetEnd();
+                        break;
+                    case TType.List:
+                        TList list = prot.ReadListBegin();
+                        for (int i = 0; i < list.Count; i++)
+                        {
+                            Skip(prot, list.ElementType);
+                        }
+                        prot.ReadListEnd();
+                        break;
+                    default:
+                        throw new IOException("Unknown type " + type);
+                }
+            }
+            finally
+            {
+                prot.DecrementRecursionDepth();
+            }
+        }
+    }
+}
