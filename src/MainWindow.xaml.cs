@@ -129,7 +129,8 @@ namespace Installer
             Dispatcher.Invoke(() =>
             {
                 btnInstall.IsEnabled = true;
-                ShowMessage((string)FindResource(key) + detail);
+                string msg = (string)FindResource(key);
+                ShowMessage(string.IsNullOrEmpty(detail) ? msg : msg + Environment.NewLine + detail);
             });
         }
 
