@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
-using Installer.Properties;
 using Installer.StandIn;
 using LogServerRealize;
 using Newtonsoft.Json;
@@ -21,6 +21,12 @@ namespace Installer.Tests
     /// </summary>
     public class StandInServerTests : IDisposable
     {
+        // The installer's Settings.Default; its assembly carries WPF's ThemeInfo attribute, which
+        // Mono can't resolve when it checks friend access to an internal type, so it is reached
+        // by reflection.
+        private static readonly SettingsBase Settings = (SettingsBase)typeof(ThriftHelper).Assembly
+            .GetType("Installer.Properties.Settings").GetProperty("Default").GetValue(null);
+
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly int httpPort = FreePort();
         private readonly int logPort = FreePort();
@@ -32,9 +38,9 @@ namespace Installer.Tests
             MakeZip("1.0.9");
             MakeZip("1.0.10");
             server = new StandInServer(folder, httpPort, logPort);
-            Settings.Default["ApiUrl"] = "http://127.0.0.1:" + httpPort + "/api/soho/";
-            Settings.Default["LogServerHost"] = "127.0.0.1";
-            Settings.Default["LogServerPort"] = logPort;
+            Settings["ApiUrl"] = "http://127.0.0.1:" + httpPort + "/api/soho/";
+            Settings["LogServerHost"] = "127.0.0.1";
+            Settings["LogServerPort"] = logPort;
         }
 
         public void Dispose()
@@ -53,7 +59,7 @@ namespace Installer.Tests
             Assert.Equal(5, result.data.tenantId);
             Assert.Equal(FileHelper.GetMD5HashFromFile(Path.Combine(folder, "1.0.10.zip")), result.data.platMd5);
 
-            Settings.Default["ApiUrl"] = "http://127.0.0.1:" + FreePort() + "/api/soho/";
+            Settings["ApiUrl"] = "http://127.0.0.1:" + FreePort() + "/api/soho/";
             Assert.Equal(-1, QueryLatest().code);
         }
 
@@ -91,7 +97,7 @@ namespace Installer.Tests
             Assert.Equal("20", log["errorLevel"]);
             Assert.Equal("boom", log["errorInfo"]);
 
-            Settings.Default["LogServerPort"] = FreePort();
+            Settings["LogServerPort"] = FreePort();
             ThriftHelper.WriteLog("acct", 20, "boom");
         }
 
