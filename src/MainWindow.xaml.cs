@@ -96,14 +96,13 @@ namespace Installer
                 {
                     foreach (ZipArchiveEntry entry in zip.Entries)
                     {
+                        // 目录项（以 / 结尾）只建目录，文件项覆盖旧文件
                         string target = Path.Combine(df.InstallPath, entry.FullName);
-                        if (entry.Name.Length == 0)
-                        {
-                            Directory.CreateDirectory(target);
-                            continue;
-                        }
                         Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        entry.ExtractToFile(target, true);
+                        if (entry.Name.Length > 0)
+                        {
+                            entry.ExtractToFile(target, true);
+                        }
                     }
                 }
                 File.Delete(df.SavePath);
