@@ -32,7 +32,7 @@ namespace Installer
             {
                 //关闭正在打开的卸载程序
                 System.Diagnostics.Process[] processesU = System.Diagnostics.Process.GetProcessesByName("CYTATOR.CloudBuildingSOHO.Uninstaller");
-                if (processesU.Length > 1)
+                if (processesU.Length > 0)
                 {
                     for (int index = processesU.Length - 1; index >= 0; index--)
                     {

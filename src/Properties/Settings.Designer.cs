@@ -13,7 +13,7 @@ namespace Installer.Properties {
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://203.0.113.11/api/soho/")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://203.0.113.11/api/soho/")]
         public string ApiUrl {
             get {
                 return ((string)(this["ApiUrl"]));

@@ -52,6 +52,8 @@ namespace Installer.Tests
         [Fact]
         public void VersionQueryAnswersTheNewestPackageAndMinusOneWithoutAnswer()
         {
+            // the signed headers carry the private key: the shipped address must be HTTPS
+            Assert.StartsWith("https://", (string)Settings.Properties["ApiUrl"].DefaultValue);
             HTTPRESULT result = QueryLatest();
             Assert.Equal(200, result.code);
             Assert.Equal("1.0.10", result.data.version);
