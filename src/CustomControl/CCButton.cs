@@ -25,16 +25,16 @@ namespace Installer.CustomControl
         /// </summary>
         public static readonly DependencyProperty CCButtonContentBackgroundProperty
             = DependencyProperty.Register("CCButtonContentBackground", typeof(Brush), typeof(CCButton),
-            new PropertyMetadata((Brush)(new BrushConverter().ConvertFrom("#B32216"))));
+            new PropertyMetadata(new BrushConverter().ConvertFrom("#B32216")));
 
         public static readonly DependencyProperty CCButtonNormalBackgroundProperty
             = DependencyProperty.Register("CCButtonNormalBackground", typeof(Brush), typeof(CCButton),
-                new PropertyMetadata((Brush)(new BrushConverter().ConvertFrom("#B32216")))
+                new PropertyMetadata(new BrushConverter().ConvertFrom("#B32216"))
             );
 
         public static readonly DependencyProperty CCButtonFocusBackgroundProperty
             = DependencyProperty.Register("CCButtonFocusBackground", typeof(Brush), typeof(CCButton),
-                new PropertyMetadata((Brush)(new BrushConverter().ConvertFrom("#A01E13")))
+                new PropertyMetadata(new BrushConverter().ConvertFrom("#A01E13"))
             );
 
         [Description("当前背景色")]

@@ -91,7 +91,7 @@ namespace Installer.CustomControl
 
         public static readonly DependencyProperty CCImageButtonFocusBackgroundProperty
             = DependencyProperty.Register("CCImageButtonFocusBackground", typeof(Brush), typeof(CCImageButton), 
-                new PropertyMetadata((Brush)(new BrushConverter().ConvertFrom("#ffee2c2c"))));
+                new PropertyMetadata(new BrushConverter().ConvertFrom("#ffee2c2c")));
 
 
         [Description("当前背景色")]
@@ -122,16 +122,16 @@ namespace Installer.CustomControl
         /// </summary>
         public static readonly DependencyProperty ContentOpacityProperty
             = DependencyProperty.Register("ContentOpacity", typeof(Double), typeof(CCImageButton),
-                new PropertyMetadata((Double)1.0));
+                new PropertyMetadata(1.0));
 
         public static readonly DependencyProperty NormalOpacityProperty
             = DependencyProperty.Register("NormalOpacity", typeof(Double), typeof(CCImageButton),
-                new PropertyMetadata((Double)1.0)
+                new PropertyMetadata(1.0)
             );
 
         public static readonly DependencyProperty FocusOpacityProperty
             = DependencyProperty.Register("FocusOpacity", typeof(Double), typeof(CCImageButton),
-                new PropertyMetadata((Double)1.0)
+                new PropertyMetadata(1.0)
             );
 
 
