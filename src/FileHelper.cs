@@ -15,8 +15,8 @@ namespace Installer
         public static long GetHardDiskFreeSpace(string str_HardDiskName)
         {
             long freeSpace = 0;
-            System.IO.DriveInfo[] dir = System.IO.DriveInfo.GetDrives();
-            foreach (System.IO.DriveInfo d in dir)
+            System.IO.DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
+            foreach (System.IO.DriveInfo d in drives)
             {
                 if (d.Name.ToLower() == str_HardDiskName.ToLower())
                 {
