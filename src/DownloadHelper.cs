@@ -37,7 +37,7 @@ namespace Installer
                 df.DownLoadResult = true;
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return DownLoadFile(df);
             }

@@ -49,7 +49,7 @@ namespace Installer
                         sb.Append(data[i].ToString("X2"));
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }

@@ -52,7 +52,7 @@ namespace Installer
             {
                 DragMove();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }

@@ -23,7 +23,7 @@ namespace Installer
                 client.WriteLog(Newtonsoft.Json.JsonConvert.SerializeObject(sendObj));
                 return;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return;
             }
